@@ -45,7 +45,7 @@ namespace UnityEngine {
         public static float timeScale = 1f;
     }
 
-    public enum KeyCode { None, Return, Space, Escape }
+    public enum KeyCode { None, Return }
 
     public static class Input {
         // The key the host presses or releases in this frame.
