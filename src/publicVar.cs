@@ -138,9 +138,10 @@ public class publicVar: MonoBehaviour {
                 break;
             }
         }
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject javaObj = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        javaObj.Call("UmengIIS", a, b, c);
+        using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using(AndroidJavaObject javaObj = jc.GetStatic<AndroidJavaObject>("currentActivity")) {
+            javaObj.Call("UmengIIS", a, b, c);
+        }
     }
 
 }

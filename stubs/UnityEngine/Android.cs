@@ -3,10 +3,12 @@
 using System;
 
 namespace UnityEngine {
-    public class AndroidJavaObject {
+    public class AndroidJavaObject : IDisposable {
         public void Call(string methodName, params object[] args) {
             Console.WriteLine(methodName + "(" + string.Join(", ", args) + ")");
         }
+
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject {
