@@ -12,8 +12,7 @@ public class readWriteStream : MonoBehaviour {
         }
         catch(Exception e) {
             Debug.Log("open file failed" + e.ToString());
-            string[] failStr = new string[]{"读取文件失败，请重启游戏或重新安装游戏！"};
-            return failStr;
+            return new string[]{"读取文件失败，请重启游戏或重新安装游戏！"};
         }
         string line;
         ArrayList arrlist = new ArrayList();
@@ -26,8 +25,7 @@ public class readWriteStream : MonoBehaviour {
         sr.Close();
         sr.Dispose();
 
-        string[] resstr = (string[])arrlist.ToArray(typeof(string));
-        return resstr;
+        return (string[])arrlist.ToArray(typeof(string));
     }
 
     public static IEnumerator ExtractTutorialFile() {
