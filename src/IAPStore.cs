@@ -197,8 +197,8 @@ public class IAPStore : MonoBehaviour {
 		}
 		
 		if(popWin >= 2){
-			string btnNot  = publicVar.isChinese ? "确    定": "Confirm";
-            if(GUI.Button(new Rect(135f, 280f, 260f, 80f), btnNot)){
+			string btnText  = publicVar.isChinese ? "确    定": "Confirm";
+            if(GUI.Button(new Rect(135f, 280f, 260f, 80f), btnText)){
 				restoreContent1 = string.Empty;
 				restoreContent2 = string.Empty;
 				Time.timeScale = 1f;
