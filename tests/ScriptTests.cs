@@ -9,10 +9,10 @@ using Xunit;
 
 // Each test builds its part of the example's scene, with the game's own classes on stand-in objects,
 // in a scene emptied before it, and calls what the host calls.
-public class JobTests {
+public class ScriptTests {
     static readonly Color White = new Color(1f, 1f, 1f, 1f);
 
-    public JobTests() {
+    public ScriptTests() {
         GameObject.all.Clear();
         GUI.clicks = 0;
         Time.timeScale = 1f;
